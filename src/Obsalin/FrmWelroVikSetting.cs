@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 
 
 using System.Security.Cryptography;
-using Serenity.Services;
 using Mapster;
 using static Module1;
 
@@ -92,6 +91,33 @@ namespace Obsalin
 		void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
 		{
 			if(SdhInit) SetFilterPhoneInitial();
+		}
+		private void Username_TextChanged(object sender, EventArgs e)
+		{
+			if (SdhInit) Session.Cfg.Username = Username.Text;
+		}
+		private void Password_TextChanged(object sender, EventArgs e)
+		{
+			if (SdhInit) Session.Cfg.Password = string.IsNullOrEmpty(Password.Text) ? "" : Password.Text.EncryptRSA(SERT("Ÿ࣒࣪ࣿ㟌", 1179096199));
+		}
+		private void FilterUrls_TextChanged(object sender, EventArgs e)
+		{
+			if (SdhInit) Session.Cfg.FilterUrls = FilterUrls.Text;
+		}
+		private void Interval_TextChanged(object sender, EventArgs e)
+		{
+			if (!SdhInit) return;
+			var cfg = Session.Cfg;
+			cfg.IntervalListMin = Whole(IntervalListMin, cfg.IntervalListMin);
+			cfg.IntervalListMax = Whole(IntervalListMax, cfg.IntervalListMax);
+			cfg.IntervalNextPageMin = Whole(IntervalNextPageMin, cfg.IntervalNextPageMin);
+			cfg.IntervalNextPageMax = Whole(IntervalNextPageMax, cfg.IntervalNextPageMax);
+			cfg.IntervalDetailMin = Whole(IntervalDetailMin, cfg.IntervalDetailMin);
+			cfg.IntervalDetailMax = Whole(IntervalDetailMax, cfg.IntervalDetailMax);
+		}
+		private static int Whole(UITextBox box, int old)
+		{
+			return int.TryParse(box.Text, out var n) ? n : old;
 		}
 
 		public void SetCfg(AppSettings cfg)
