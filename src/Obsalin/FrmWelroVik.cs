@@ -32,7 +32,6 @@ namespace Obsalin
 			Limit.Value = Session.TargetLimit;
 			App.TranslateForms.Add(this);
 			TranslateForm();
-			ShowData();
 		}
 
 		public void TranslateForm()
