@@ -25,9 +25,7 @@ namespace Obsalin
 
 		public string Name()
 		{
-			string arg = Account.Code;
-			string e = "騂";
-			return arg + Module1.SERT(e, 975870511) + Account.Id;
+			return Account.Code + Module1.SERT("騂", 975870511) + Account.Id;
 		}
 
 		public FrmTemplate PluginForm()
