@@ -31,17 +31,17 @@ namespace Obsalin
 			LblInterval = new UILabel { Bounds = new Rectangle(10, 250, 400, 23), Font = LblLogin.Font };
 			LblIntervalList = new UILabel { Bounds = new Rectangle(10, 280, 110, 23) };
 			IntervalListMin = new UITextBox { Bounds = new Rectangle(130, 280, 50, 23) };
-			uiLabel11 = new UILabel { Bounds = new Rectangle(185, 280, 15, 23), Text = "-" };
+			LblDash1 = new UILabel { Bounds = new Rectangle(185, 280, 15, 23), Text = "-" };
 			IntervalListMax = new UITextBox { Bounds = new Rectangle(205, 280, 50, 23) };
 			LblSecond1 = new UILabel { Bounds = new Rectangle(265, 280, 100, 23) };
 			LblIntervalNextPage = new UILabel { Bounds = new Rectangle(10, 310, 110, 23) };
 			IntervalNextPageMin = new UITextBox { Bounds = new Rectangle(130, 310, 50, 23) };
-			uiLabel7 = new UILabel { Bounds = new Rectangle(185, 310, 15, 23), Text = "-" };
+			LblDash2 = new UILabel { Bounds = new Rectangle(185, 310, 15, 23), Text = "-" };
 			IntervalNextPageMax = new UITextBox { Bounds = new Rectangle(205, 310, 50, 23) };
 			LblSecond2 = new UILabel { Bounds = new Rectangle(265, 310, 100, 23) };
 			LblIntervalDetail = new UILabel { Bounds = new Rectangle(10, 340, 110, 23) };
 			IntervalDetailMin = new UITextBox { Bounds = new Rectangle(130, 340, 50, 23) };
-			uiLabel1 = new UILabel { Bounds = new Rectangle(185, 340, 15, 23), Text = "-" };
+			LblDash3 = new UILabel { Bounds = new Rectangle(185, 340, 15, 23), Text = "-" };
 			IntervalDetailMax = new UITextBox { Bounds = new Rectangle(205, 340, 50, 23) };
 			LblSecond3 = new UILabel { Bounds = new Rectangle(265, 340, 100, 23) };
 			BtnReset = new UISymbolButton { Bounds = new Rectangle(10, 380, 160, 30) };
@@ -50,9 +50,9 @@ namespace Obsalin
 
 			TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password,
 				LblOptions, IsSaveOnlyHasPhone, LblPhoneFormat, PhoneFormat, LblFilterPhoneInitial, FilterPhoneInitial,
-				FilterPhoneInitialInfo, LblInterval, LblIntervalList, IntervalListMin, uiLabel11, IntervalListMax,
-				LblSecond1, LblIntervalNextPage, IntervalNextPageMin, uiLabel7, IntervalNextPageMax, LblSecond2,
-				LblIntervalDetail, IntervalDetailMin, uiLabel1, IntervalDetailMax, LblSecond3, BtnReset });
+				FilterPhoneInitialInfo, LblInterval, LblIntervalList, IntervalListMin, LblDash1, IntervalListMax,
+				LblSecond1, LblIntervalNextPage, IntervalNextPageMin, LblDash2, IntervalNextPageMax, LblSecond2,
+				LblIntervalDetail, IntervalDetailMin, LblDash3, IntervalDetailMax, LblSecond3, BtnReset });
 			TabFilters.Controls.AddRange(new Control[] { FilterUrls, LblFilterUrls });
 			Tab1.TabPages.AddRange(new[] { TabOptions, TabFilters });
 			Controls.Add(Tab1);
