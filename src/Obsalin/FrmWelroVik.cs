@@ -36,10 +36,10 @@ namespace Obsalin
 
 		public void TranslateForm()
 		{
-			var cfg = CT.Current;
-			LblKeyword.Text = cfg.Keyword;
-			LblLimit.Text = cfg.Limit;
-			BtnSettings.Text = cfg.Options;
+			var texts = CT.Current;
+			LblKeyword.Text = texts.Keyword;
+			LblLimit.Text = texts.Limit;
+			BtnSettings.Text = texts.Options;
 			ShowData();
 		}
 

@@ -141,25 +141,25 @@ namespace Obsalin
 
 		public void TranslateForm()
 		{
-			var cfg = CT.Current;
-			Text = cfg.Options;
-			TabOptions.Text = cfg.Options;
-			TabFilters.Text = cfg.Filters;
-			LblLogin.Text = cfg.Login;
-			LblUsername.Text = cfg.Username;
-			LblPassword.Text = cfg.Password;
-			LblOptions.Text = cfg.Options;
-			IsSaveOnlyHasPhone.Text = cfg.IsSaveOnlyHasPhone;
-			LblInterval.Text = cfg.Interval;
-			LblIntervalList.Text = cfg.GetList;
-			LblIntervalNextPage.Text = cfg.NextPage;
-			LblIntervalDetail.Text = cfg.GetDetail;
-			LblSecond1.Text = cfg.Seconds;
-			LblSecond2.Text = cfg.Seconds;
-			LblSecond3.Text = cfg.Seconds;
-			LblFilterUrls.Text = cfg.FilterBlockedUrls;
+			var texts = CT.Current;
+			Text = texts.Options;
+			TabOptions.Text = texts.Options;
+			TabFilters.Text = texts.Filters;
+			LblLogin.Text = texts.Login;
+			LblUsername.Text = texts.Username;
+			LblPassword.Text = texts.Password;
+			LblOptions.Text = texts.Options;
+			IsSaveOnlyHasPhone.Text = texts.IsSaveOnlyHasPhone;
+			LblInterval.Text = texts.Interval;
+			LblIntervalList.Text = texts.GetList;
+			LblIntervalNextPage.Text = texts.NextPage;
+			LblIntervalDetail.Text = texts.GetDetail;
+			LblSecond1.Text = texts.Seconds;
+			LblSecond2.Text = texts.Seconds;
+			LblSecond3.Text = texts.Seconds;
+			LblFilterUrls.Text = texts.FilterBlockedUrls;
 			
-			BtnReset.Text = cfg.ResetDefault;
+			BtnReset.Text = texts.ResetDefault;
 		}
 		public void SetFilterPhoneInitial()
 		{
